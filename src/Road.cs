@@ -187,11 +187,11 @@ namespace TrackClasses
             if (v.Count < 3)
                 return isIn;
             // Starting from the last point closes the outline back to the first one.
-            Point prev = new Point(v[v.Count-1].X, v[v.Count-1].Y);
+            Point prev = v[v.Count-1];
      
             for (int i = 0; i < v.Count; i++)
             {
-                Point p1_ = new Point(v[i].X, v[i].Y);
+                Point p1_ = v[i];
                 // Ordering the ends so that p0.X <= p1.X keeps the sign of the comparison below
                 // the same for edges drawn in either direction.
                 if (p1_.X > prev.X)
