@@ -191,25 +191,25 @@ namespace TrackClasses
      
             for (int i = 0; i < v.Count; i++)
             {
-                Point p1_ = v[i];
+                Point current = v[i];
                 // Ordering the ends so that p0.X <= p1.X keeps the sign of the comparison below
                 // the same for edges drawn in either direction.
-                if (p1_.X > prev.X)
+                if (current.X > prev.X)
                 {
                     p0 = prev;
-                    p1 = p1_;
+                    p1 = current;
                 }
                 else
                 {
-                    p0 = p1_;
+                    p0 = current;
                     p1 = prev;
                 }
                 // The half-open range in X counts a shared vertex for only one of its two edges.
                 // The product comparison places p against the edge line without dividing.
-                if ((p1_.X < p.X) == (p.X <= prev.X)
+                if ((current.X < p.X) == (p.X <= prev.X)
                     && (p.Y - (long)p0.Y) * (p1.X - p0.X) < (p1.Y - (long)p0.Y) * (p.X - p0.X))
                     isIn = !isIn;
-                prev = p1_;
+                prev = current;
             }
             return isIn;
         }
